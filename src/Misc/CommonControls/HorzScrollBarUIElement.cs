@@ -1,0 +1,50 @@
+namespace Infragistics.Win.Misc
+{
+	/// <summary>
+	/// Horizontal scrollbar UI element.
+	/// </summary>
+	internal class HorizontalScrollBarUIElement : Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement
+	{
+		#region Private Vars
+
+		private Infragistics.Win.UltraWinScrollBar.ScrollBarInfo scrollInfo;
+
+		#endregion // Private Vars
+
+		#region Constructor
+
+		/// <summary>
+		/// Initializes a new horizontal scrollbar element.
+		/// </summary>
+		/// <param name="parent">The parent element.</param>
+		/// <param name="scrollInfo">The scroll information the element displays.</param>
+		public HorizontalScrollBarUIElement( UIElement parent, Infragistics.Win.UltraWinScrollBar.ScrollBarInfo scrollInfo ) 
+			: base( parent, scrollInfo )
+		{
+			this.scrollInfo = scrollInfo;
+
+			// Keep a reference to the scroll info.
+			//
+			this.PrimaryContext = scrollInfo;
+		}
+
+		#endregion // Constructor
+
+		#region Initialize
+
+		// This logic is fairly different from the scrollbar support for the grid
+		// so just implement an explicit one.
+		//
+		internal void Initialize(Infragistics.Win.UltraWinScrollBar.ScrollBarInfo scrollInfo)
+		{
+			if (this.scrollInfo == scrollInfo)
+				return;
+
+			this.scrollInfo = scrollInfo;
+			this.PrimaryContext = scrollInfo;
+			this.Reset(scrollInfo);
+		}
+
+		#endregion //Initialize
+	}
+}
