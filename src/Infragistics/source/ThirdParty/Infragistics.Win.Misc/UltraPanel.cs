@@ -1200,7 +1200,7 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		/// <param name="e">Object that contains "source" information about the property change.</param>
 		/// <seealso cref="OnSubObjectPropChange"/>
-		protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+		protected override void OnPropertyChanged(Win.PropertyChangedEventArgs e)
 		{
 			if ( e.ChangeInfo.PropId is PanelPropertyIds )
 			{

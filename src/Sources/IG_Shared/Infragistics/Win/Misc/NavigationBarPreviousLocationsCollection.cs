@@ -139,6 +139,16 @@ namespace Infragistics.Win.Misc
 			}
 		}
 
+		/// <summary>
+		/// Returns a typed enumerator of the UltraNavigationBarLocations in this collection.
+		/// </summary>
+		public UltraNavigationBarLocationEnumerator GetEnumerator()
+		{
+			this.VerifyCollection();
+
+			return new UltraNavigationBarLocationEnumerator( this );
+		}
+
 		#endregion UltraNavigationBarLocationEnumerator
 
 		#region Constructors
@@ -703,7 +713,7 @@ namespace Infragistics.Win.Misc
 						if ( null == this.fullPaths )
 							this.fullPaths = new List<string>( this.count );
 
-						string path = Serialization.Utils.DeserializeProperty( entry, typeof(string), null ) as string;					
+						string path = Shared.Serialization.Utils.DeserializeProperty( entry, typeof(string), null ) as string;					
 
 						if ( path != null )
 							this.fullPaths.Add( path );
@@ -715,7 +725,7 @@ namespace Infragistics.Win.Misc
 						switch ( key )
 						{
 							case "Count":
-								this.count = Math.Max(this.count, (int)Serialization.Utils.DeserializeProperty( entry, typeof(int), this.count ) );
+								this.count = Math.Max(this.count, (int)Shared.Serialization.Utils.DeserializeProperty( entry, typeof(int), this.count ) );
 								break;
 						}
 					}
@@ -726,14 +736,14 @@ namespace Infragistics.Win.Misc
 				System.Security.Permissions.SecurityAction.Demand, Flags=System.Security.Permissions.SecurityPermissionFlag.SerializationFormatter)]
 			void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
 			{
-				Serialization.Utils.SerializeProperty( info, "Count", this.count );
+				Shared.Serialization.Utils.SerializeProperty( info, "Count", this.count );
 
 				for ( int i = 0; i < this.fullPaths.Count; i ++ )
 				{
 					string path = this.fullPaths[ i ];
 						
 					string key = string.Format( "FullPath_{0}", i );
-					Serialization.Utils.SerializeProperty( info, key, path );
+					Shared.Serialization.Utils.SerializeProperty( info, key, path );
 				}
 			}
 
