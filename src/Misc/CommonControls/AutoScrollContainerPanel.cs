@@ -131,26 +131,24 @@ namespace Infragistics.Win.Misc.CommonControls
 
 		internal ScrollBarInfo GetHorizontalScrollbarInfo()
 		{
-			if ( this.horizontalScrollBarInfo == null )
-			{
-				this.horizontalScrollBarInfo = new ScrollBarInfo( Orientation.Horizontal );
-				this.horizontalScrollBarInfo.Scroll += new ScrollEventHandler( this.OnScrollBarInfoScroll );
-			}
-
-			this.InitializeScrollInfo( false, this.horizontalScrollBarInfo );
-			return this.horizontalScrollBarInfo;
+			return this.GetScrollbarInfo( false, ref this.horizontalScrollBarInfo );
 		}
 
 		internal ScrollBarInfo GetVerticalScrollbarInfo()
 		{
-			if ( this.verticalScrollBarInfo == null )
+			return this.GetScrollbarInfo( true, ref this.verticalScrollBarInfo );
+		}
+
+		private ScrollBarInfo GetScrollbarInfo( bool vertical, ref ScrollBarInfo scrollBarInfo )
+		{
+			if ( scrollBarInfo == null )
 			{
-				this.verticalScrollBarInfo = new ScrollBarInfo( Orientation.Vertical );
-				this.verticalScrollBarInfo.Scroll += new ScrollEventHandler( this.OnScrollBarInfoScroll );
+				scrollBarInfo = new ScrollBarInfo( vertical ? Orientation.Vertical : Orientation.Horizontal );
+				scrollBarInfo.Scroll += new ScrollEventHandler( this.OnScrollBarInfoScroll );
 			}
 
-			this.InitializeScrollInfo( true, this.verticalScrollBarInfo );
-			return this.verticalScrollBarInfo;
+			this.InitializeScrollInfo( vertical, scrollBarInfo );
+			return scrollBarInfo;
 		}
 
 		private void OnScrollBarInfoScroll( object sender, ScrollEventArgs e )

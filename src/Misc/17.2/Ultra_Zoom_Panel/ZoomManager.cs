@@ -24,8 +24,7 @@ namespace Infragistics.Win.Misc
 	internal class ZoomManager : IDisposable
 	{
 		private IZoomProvider provider;
-		private Dictionary<Control, Rectangle> unzoomedBounds = new Dictionary<Control, Rectangle>();
-		private Dictionary<Control, float> unzoomedFontSizes = new Dictionary<Control, float>();
+		private Dictionary<Control, KeyValuePair<Rectangle, float>> unzoomed = new Dictionary<Control, KeyValuePair<Rectangle, float>>();
 
 		internal ZoomManager( IZoomProvider provider )
 		{
@@ -34,15 +33,18 @@ namespace Infragistics.Win.Misc
 
 		internal void ZoomControl( Control control )
 		{
-			if ( !this.unzoomedBounds.ContainsKey( control ) )
+			// The unzoomed bounds and font size of the control.
+			//
+			KeyValuePair<Rectangle, float> unzoomed;
+			if ( !this.unzoomed.TryGetValue( control, out unzoomed ) )
 			{
-				this.unzoomedBounds.Add( control, control.Bounds );
-				this.unzoomedFontSizes.Add( control, control.Font.Size );
+				unzoomed = new KeyValuePair<Rectangle, float>( control.Bounds, control.Font.Size );
+				this.unzoomed.Add( control, unzoomed );
 			}
 
 			float zoomFactor = this.provider.ZoomFactor;
 			Point offsets = this.provider.Offsets;
-			Rectangle bounds = this.unzoomedBounds[control];
+			Rectangle bounds = unzoomed.Key;
 
 			control.Bounds = new Rectangle(
 				Utilities.GetZoomedValue( bounds.X, zoomFactor, false ) - offsets.X,
@@ -51,13 +53,12 @@ namespace Infragistics.Win.Misc
 				Utilities.GetZoomedValue( bounds.Height, zoomFactor, false ) );
 
 			Font font = control.Font;
-			control.Font = new Font( font.FontFamily, this.unzoomedFontSizes[control] * zoomFactor, font.Style, font.Unit );
+			control.Font = new Font( font.FontFamily, unzoomed.Value * zoomFactor, font.Style, font.Unit );
 		}
 
 		public void Dispose()
 		{
-			this.unzoomedBounds.Clear();
-			this.unzoomedFontSizes.Clear();
+			this.unzoomed.Clear();
 		}
 	}
 }
