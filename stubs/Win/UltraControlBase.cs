@@ -97,6 +97,7 @@ namespace Infragistics.Win
 		protected override void OnResize(EventArgs e)
 		{
 			this.ControlUIElement.Rect = this.ClientRectangle;
+			this.ControlUIElement.DirtyChildElements();
 
 			base.OnResize(e);
 		}

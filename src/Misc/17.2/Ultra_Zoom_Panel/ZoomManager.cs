@@ -18,13 +18,14 @@ namespace Infragistics.Win.Misc
 	}
 
 	/// <summary>
-	/// Scales controls by the zoom factor of an <see cref="IZoomProvider"/>, always from the bounds and
-	/// font size that each control had when the manager first saw it.
+	/// Scales controls by the zoom factor of an <see cref="IZoomProvider"/>, from the unscrolled bounds and
+	/// font size that each control had when the manager first saw it or last found it changed.
 	/// </summary>
 	internal class ZoomManager : IDisposable
 	{
 		private IZoomProvider provider;
 		private Dictionary<Control, KeyValuePair<Rectangle, float>> unzoomed = new Dictionary<Control, KeyValuePair<Rectangle, float>>();
+		private Dictionary<Control, KeyValuePair<Rectangle, float>> zoomed = new Dictionary<Control, KeyValuePair<Rectangle, float>>();
 
 		internal ZoomManager( IZoomProvider provider )
 		{
@@ -33,17 +34,20 @@ namespace Infragistics.Win.Misc
 
 		internal void ZoomControl( Control control )
 		{
-			// The unzoomed bounds and font size of the control.
-			//
-			KeyValuePair<Rectangle, float> unzoomed;
-			if ( !this.unzoomed.TryGetValue( control, out unzoomed ) )
-			{
-				unzoomed = new KeyValuePair<Rectangle, float>( control.Bounds, control.Font.Size );
-				this.unzoomed.Add( control, unzoomed );
-			}
-
 			float zoomFactor = this.provider.ZoomFactor;
 			Point offsets = this.provider.Offsets;
+
+			// When the control's bounds, without the scroll, or its font size are no longer the ones the
+			// manager last gave it, its current ones become its unzoomed ones.
+			//
+			Rectangle current = control.Bounds;
+			current.Offset( offsets );
+
+			KeyValuePair<Rectangle, float> zoomed;
+			if ( !this.zoomed.TryGetValue( control, out zoomed ) || zoomed.Key != current || zoomed.Value != control.Font.Size )
+				this.unzoomed[ control ] = new KeyValuePair<Rectangle, float>( current, control.Font.Size );
+
+			KeyValuePair<Rectangle, float> unzoomed = this.unzoomed[ control ];
 			Rectangle bounds = unzoomed.Key;
 
 			control.Bounds = new Rectangle(
@@ -54,11 +58,16 @@ namespace Infragistics.Win.Misc
 
 			Font font = control.Font;
 			control.Font = new Font( font.FontFamily, unzoomed.Value * zoomFactor, font.Style, font.Unit );
+
+			current = control.Bounds;
+			current.Offset( offsets );
+			this.zoomed[ control ] = new KeyValuePair<Rectangle, float>( current, control.Font.Size );
 		}
 
 		public void Dispose()
 		{
 			this.unzoomed.Clear();
+			this.zoomed.Clear();
 		}
 	}
 }

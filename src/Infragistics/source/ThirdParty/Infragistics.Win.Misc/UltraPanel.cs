@@ -1895,7 +1895,7 @@ namespace Infragistics.Win.Misc
 					return horScrollBarInfo.AccessibilityInstance;
 				}
 
-				index--;
+				if ( panel.ClientArea.IsHorizontalScrollbarVisible ) index--;
 				if ( index == 0 && panel.ClientArea.IsVerticalScrollbarVisible )
 				{
 					UIElement verScrollBarInfo = panel.ControlUIElement.GetDescendant( typeof( VeritcalScrollBarUIElement ) );
