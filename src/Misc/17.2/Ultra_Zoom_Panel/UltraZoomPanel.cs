@@ -86,6 +86,7 @@ namespace Infragistics.Win.Misc
 
                 this.assignedAutoScrollMinSize = value;
                 base.AutoScrollMinSize = value;
+                this.VerifyScrollableArea(this.ZoomProperties.ZoomFactor);
             }
         }
         #endregion //AutoScrollMinSize
@@ -290,8 +291,10 @@ namespace Infragistics.Win.Misc
             ZoomProperties zoomProps = this.ZoomProperties;
             if (zoomProps.MouseInteractionIsAllowed(true))
             {
-                zoomProps.ZoomFactor += e.Delta / SystemInformation.MouseWheelScrollDelta / MOUSEWHEEL_ZOOM_DIVIDER;
-                ((HandledMouseEventArgs)e).Handled = true;
+                zoomProps.ZoomFactor += (float)e.Delta / SystemInformation.MouseWheelScrollDelta / MOUSEWHEEL_ZOOM_DIVIDER;
+                HandledMouseEventArgs handledArgs = e as HandledMouseEventArgs;
+                if (handledArgs != null)
+                    handledArgs.Handled = true;
             }
         }
 
@@ -367,7 +370,8 @@ namespace Infragistics.Win.Misc
                     this.zoomProperties = null;
                 }
 
-                this.manager.Dispose();
+                if (this.manager != null)
+                    this.manager.Dispose();
                 this.manager = null;
             }
 
@@ -792,7 +796,7 @@ namespace Infragistics.Win.Misc
                 return false;
 
             short x, y;
-            SplitInt32(m.LParam.ToInt32(), out y, out x);
+            SplitInt32((int)m.LParam.ToInt64(), out y, out x);
 
             System.Drawing.Point newPoint = new System.Drawing.Point(targetControl.Location.X + x, targetControl.Location.Y + y);
 

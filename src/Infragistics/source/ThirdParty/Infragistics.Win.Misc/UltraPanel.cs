@@ -1208,6 +1208,7 @@ namespace Infragistics.Win.Misc
 
 				switch ( id )
 				{
+					case PanelPropertyIds.Appearance:
 					case PanelPropertyIds.BackColor:
 
 						this.SyncBackColor( );

@@ -323,6 +323,8 @@ namespace Infragistics.Win.Misc
 					if ( location != null && location.NavigationBar != this.navigationBar )
 						list.RemoveAt( i );
 				}
+
+				this.OnCollectionChanged();
 			}
 		}
 
@@ -500,6 +502,8 @@ namespace Infragistics.Win.Misc
 
 		internal void PopulateValueList( ValueList valueList, ref int previousLocationsCollectionVersion )
 		{
+			this.VerifyCollection();
+
 			if ( null == valueList
 				|| previousLocationsCollectionVersion == this.collectionVersion )
 				return;
