@@ -13,7 +13,7 @@ namespace Infragistics.Win.Misc
     /// <summary>
     ///  The client area container for an <see cref="UltraPanel"/>.
     /// </summary>
-    [Designer("Infragistics.Win.Misc.Design.UltraPanelClientAreaDesigner, Fensarix.Win.v25.2.Design, Version=25.2.20252.41, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+    [Designer("Infragistics.Win.Misc.Design.UltraPanelClientAreaDesigner, Infragistics4.Win.v25.2.Design, Version=25.2.20252.41, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
     [ToolboxItem(false)]
     public class UltraPanelClientArea : Infragistics.Win.Misc.CommonControls.AutoScrollContainerPanel, IUltraControlElement
     {
