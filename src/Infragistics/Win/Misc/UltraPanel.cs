@@ -723,7 +723,7 @@ namespace Infragistics.Win.Misc
 			this.contextMenuManager.Style = MenuStyle.Office2003; 
 			base.ContextMenu = contextMenuManager.ContextMenu;
 
-			if ( scrollBarUIElem is VeritcalScrollBarUIElement )
+			if ( scrollBarUIElem is VerticalScrollBarUIElement )
 			{
 				AddContextMenuItem( this.contextMenuManager,
 					SR.GetString("UltraPanel_ContextMenuItem_V_ScrollHere"), 
@@ -939,7 +939,7 @@ namespace Infragistics.Win.Misc
 
 		private void OnContextMenuItemScrollHereVClick( object sender, EventArgs e )
 		{
-			UIElement scrollBarElement = this.ControlUIElement.GetDescendant( typeof( VeritcalScrollBarUIElement ) );
+			UIElement scrollBarElement = this.ControlUIElement.GetDescendant( typeof( VerticalScrollBarUIElement ) );
 			if ( null == scrollBarElement )
 				return;
 
@@ -1888,23 +1888,23 @@ namespace Infragistics.Win.Misc
 				index--;
 				if ( index == 0 && panel.ClientArea.IsHorizontalScrollbarVisible )
 				{
-					UIElement horScrollBarInfo = panel.ControlUIElement.GetDescendant( typeof( HorizontalScrollBarUIElement ) );
+					UIElement horizontalScrollBarElement = panel.ControlUIElement.GetDescendant( typeof( HorizontalScrollBarUIElement ) );
 
-					if ( null == horScrollBarInfo )
+					if ( null == horizontalScrollBarElement )
 						return null;
 
-					return horScrollBarInfo.AccessibilityInstance;
+					return horizontalScrollBarElement.AccessibilityInstance;
 				}
 
 				if ( panel.ClientArea.IsHorizontalScrollbarVisible ) index--;
 				if ( index == 0 && panel.ClientArea.IsVerticalScrollbarVisible )
 				{
-					UIElement verScrollBarInfo = panel.ControlUIElement.GetDescendant( typeof( VeritcalScrollBarUIElement ) );
+					UIElement verticalScrollBarElement = panel.ControlUIElement.GetDescendant( typeof( VerticalScrollBarUIElement ) );
 
-					if ( null == verScrollBarInfo )
+					if ( null == verticalScrollBarElement )
 						return null;
 
-					return verScrollBarInfo.AccessibilityInstance;
+					return verticalScrollBarElement.AccessibilityInstance;
 				}
 
 				index--;

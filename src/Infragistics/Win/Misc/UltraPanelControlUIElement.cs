@@ -58,7 +58,7 @@ namespace Infragistics.Win.Misc
 		/// <param name="requestedProps">Appearance properties flags.</param>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			AppearancePropFlags borderColorPropFlag = requestedProps & ~(AppearancePropFlags.BorderColorInner |
+			AppearancePropFlags remainingRequestedProps = requestedProps & ~(AppearancePropFlags.BorderColorInner |
 				AppearancePropFlags.BorderColorInner2 | AppearancePropFlags.BorderColorOuter | AppearancePropFlags.BorderColorOuter2 );
 
 			// Only let the panel resolve the border colors.
@@ -70,7 +70,7 @@ namespace Infragistics.Win.Misc
 
 			// Add back the remaining requested properties.
 			//
-			requestedProps |= borderColorPropFlag;
+			requestedProps |= remainingRequestedProps;
 			
 			//Let the base class do the rest 
 			//----------------------------------------

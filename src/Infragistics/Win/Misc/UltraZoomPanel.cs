@@ -21,7 +21,7 @@ namespace Infragistics.Win.Misc
     {
         #region Constants
 
-        private const double PAN_TRESHOLD = 0.001;
+        private const double PAN_THRESHOLD = 0.001;
         private const float MOUSEWHEEL_ZOOM_DIVIDER = 10;
         private const string HIDDEN_CONTROL_NAME = "Infragistics.UltraZoomPanel.Hidden.Internal.ScrollControl";
 
@@ -213,14 +213,14 @@ namespace Infragistics.Win.Misc
                 );
 
             double scrollUnitToPixelRatio = pixels / (double)range;
-            if (Math.Abs(scrollUnitToPixelRatio) < PAN_TRESHOLD)
+            if (Math.Abs(scrollUnitToPixelRatio) < PAN_THRESHOLD)
                 return 0;
 
             int scrollableRange = si.MaximumDragValue - si.Minimum;
             return (int)Math.Round(scrollableRange * scrollUnitToPixelRatio);
         }
 
-        private void PeformMousePan(Point currentLocation)
+        private void PerformMousePan(Point currentLocation)
         {
             #region Horizontal
             int panOffset = this.lastMouseDownPoint.X - currentLocation.X;
@@ -655,7 +655,7 @@ namespace Infragistics.Win.Misc
         {
             if (this.mousePanningInProcess && this.ZoomProperties.MouseInteractionIsAllowed(false))
             {
-                this.PeformMousePan(e.Location);
+                this.PerformMousePan(e.Location);
             }
 
             base.OnMouseMoveClient(e);
@@ -802,7 +802,7 @@ namespace Infragistics.Win.Misc
 
             UltraZoomPanel ultraZoomPanel = this.GetParentUltraZoomPanel(Utilities.GetParent(targetControl), ref newPoint);
 
-            if (ultraZoomPanel != null && this.ZoomPanelIsInteresetedInMessage(ultraZoomPanel, ref m))
+            if (ultraZoomPanel != null && this.ZoomPanelIsInterestedInMessage(ultraZoomPanel, ref m))
             {                
                 IntPtr oldLParam = m.LParam;
                 m.LParam = new IntPtr((newPoint.Y << 16) | newPoint.X);
@@ -837,7 +837,7 @@ namespace Infragistics.Win.Misc
             return this.GetParentUltraZoomPanel(Utilities.GetParent(targetControl), ref offset);
         }
 
-        private bool ZoomPanelIsInteresetedInMessage(UltraZoomPanel zoomPanel, ref Message m)
+        private bool ZoomPanelIsInterestedInMessage(UltraZoomPanel zoomPanel, ref Message m)
         {
             const int WM_MOUSEWHEEL = 0x20A;
 

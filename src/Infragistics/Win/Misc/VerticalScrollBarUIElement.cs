@@ -3,7 +3,7 @@ namespace Infragistics.Win.Misc
 	/// <summary>
 	/// Vertical scroll bar ui element.
 	/// </summary>
-	internal class VeritcalScrollBarUIElement : Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement
+	internal class VerticalScrollBarUIElement : Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement
 	{
 		#region Private Vars
 
@@ -18,7 +18,7 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		/// <param name="parent">The parent element.</param>
 		/// <param name="scrollInfo">The scroll information the element displays.</param>
-		public VeritcalScrollBarUIElement( UIElement parent, Infragistics.Win.UltraWinScrollBar.ScrollBarInfo scrollInfo ) 
+		public VerticalScrollBarUIElement( UIElement parent, Infragistics.Win.UltraWinScrollBar.ScrollBarInfo scrollInfo ) 
 			: base( parent, scrollInfo )
 		{
 			this.scrollInfo = scrollInfo;

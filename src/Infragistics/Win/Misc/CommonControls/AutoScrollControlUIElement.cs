@@ -40,9 +40,9 @@ namespace Infragistics.Win.Misc.CommonControls
 				int width = rectInsideBorders.Width - clientArea.Width;
 				ScrollBarInfo scrollInfo = clientArea.GetVerticalScrollbarInfo();
 
-				VeritcalScrollBarUIElement element = (VeritcalScrollBarUIElement)ExtractElement( cachedChildElementsCollection, typeof( VeritcalScrollBarUIElement ) );
+				VerticalScrollBarUIElement element = (VerticalScrollBarUIElement)ExtractElement( cachedChildElementsCollection, typeof( VerticalScrollBarUIElement ) );
 				if ( element == null )
-					element = new VeritcalScrollBarUIElement( this, scrollInfo );
+					element = new VerticalScrollBarUIElement( this, scrollInfo );
 				else
 					element.Initialize( scrollInfo );
 
