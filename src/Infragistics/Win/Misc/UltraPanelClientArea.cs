@@ -255,7 +255,7 @@ namespace Infragistics.Win.Misc
 
         internal override string PanelName
         {
-            get { return "ClientArea"; }
+            get { return UltraPanel.ClientAreaPanelName; }
         }
 
         #endregion PanelName

@@ -77,7 +77,7 @@ namespace Infragistics.Win.Misc
                 if (this.assignedAutoScrollMinSize.HasValue)
                     return this.assignedAutoScrollMinSize.Value;
 
-                return new Size(0,0);
+                return Size.Empty;
             }
             set
             {
