@@ -325,7 +325,7 @@ namespace Infragistics.Win.Misc
         }
         #endregion //Events
 
-        #region Base class Overbloads
+        #region Base class Overrides
 
         #region OnSubObjectPropChange
         /// <summary>
@@ -380,7 +380,7 @@ namespace Infragistics.Win.Misc
         }
         #endregion //Dispose
 
-        #endregion //Base class Overbloads
+        #endregion //Base class Overrides
 
         #region IZoomProvider
 
@@ -665,7 +665,7 @@ namespace Infragistics.Win.Misc
         #region OnHandleCreated
 
         /// <summary>
-        /// OnHandleCreated(Ev 142)
+        /// Installs the zoom panels' message filter when the handle is created.
         /// </summary>
         /// <param name="e">EventArgs</param>
         protected override void OnHandleCreated(EventArgs e)
@@ -678,7 +678,7 @@ namespace Infragistics.Win.Misc
         #region OnHandleDestroyed
 
         /// <summary>
-        /// OnHandleDestroyed(Ev 143)
+        /// Removes the zoom panels' message filter when the handle is destroyed.
         /// </summary>
         /// <param name="e">EventArgs</param>
         protected override void OnHandleDestroyed(EventArgs e)
