@@ -51,12 +51,9 @@ namespace Infragistics.Win.Misc
 
 		private void LoadFromXmlHelper( Stream stream )
 		{
-			IFormatter formatter = null;
-
 			// default to .xml format
-			SoapFormatter soapFormatter = new SoapFormatter();
-			soapFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
-			formatter = soapFormatter;
+			SoapFormatter formatter = new SoapFormatter();
+			formatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
 
 			PreviousLocationsStreamer streamer = null;
 
@@ -590,11 +587,8 @@ namespace Infragistics.Win.Misc
 			if ( ! Utilities.VerifyBinaryFormatterEnabled(false) )
 				return;
 
-			IFormatter formatter = null;
-
-			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			binaryFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
-			formatter = binaryFormatter;
+			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			formatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
 
 			PreviousLocationsStreamer streamer = null;
 

@@ -541,7 +541,7 @@ namespace Infragistics.Win.Misc
 
         private void ResolveAppearanceDefaults(ref AppearanceData appearanceData, ref AppearancePropFlags requestedProps)
         {
-            if ((AppearancePropFlags.BackColor == ((AppearancePropFlags.BackColor & requestedProps))))
+            if (AppearancePropFlags.BackColor == (AppearancePropFlags.BackColor & requestedProps))
             {
                 appearanceData.BackColor = this.BackColor;
                 requestedProps &= ~AppearancePropFlags.BackColor;
@@ -550,7 +550,7 @@ namespace Infragistics.Win.Misc
 			// If the back gradient align isn't
 			// resolved, default it to the element.
 			//
-            if ((AppearancePropFlags.BackGradientAlignment == ((AppearancePropFlags.BackGradientAlignment & requestedProps))))
+            if (AppearancePropFlags.BackGradientAlignment == (AppearancePropFlags.BackGradientAlignment & requestedProps))
             {
                 appearanceData.BackGradientAlignment = GradientAlignment.Element;
                 requestedProps &= ~AppearancePropFlags.BackGradientAlignment;
@@ -559,7 +559,7 @@ namespace Infragistics.Win.Misc
 			// If the image background origin isn't
 			// resolved, default it to the container.
 			//
-            if ((AppearancePropFlags.ImageBackgroundOrigin == ((AppearancePropFlags.ImageBackgroundOrigin & requestedProps))))
+            if (AppearancePropFlags.ImageBackgroundOrigin == (AppearancePropFlags.ImageBackgroundOrigin & requestedProps))
             {
                 appearanceData.ImageBackgroundOrigin = ImageBackgroundOrigin.Container;
                 requestedProps &= ~AppearancePropFlags.ImageBackgroundOrigin;
@@ -1336,7 +1336,7 @@ namespace Infragistics.Win.Misc
 		private void ScrollToRelativePosition( ScrollProperties scrollProperties, int newRelativePosition, int trackRelativeExtent, int thumbRelativeExtent )
 		{
 			int range = scrollProperties.Maximum - scrollProperties.Minimum;
-			float ratio = (float)range / (float)trackRelativeExtent;
+			float ratio = (float)range / trackRelativeExtent;
 			int offset = newRelativePosition - thumbRelativeExtent / 2;
 			int newValue = (int)( ratio * offset );
 
@@ -1578,7 +1578,7 @@ namespace Infragistics.Win.Misc
 
 		private void VerifyAppearanceHolder()
 		{
-            if ((null != this.appearanceHolder))
+            if (null != this.appearanceHolder)
                 return;
 
 			this.appearanceHolder = new AppearanceHolder();
@@ -2561,7 +2561,7 @@ namespace Infragistics.Win.Misc
 		/// <returns>Gesture info for the specified mouse location.</returns>
 		protected virtual GestureInfo GetGestureInfoHelper( Point clientPos )
 		{
-            return new GestureInfo( (ScrollBarInfo)null, (ScrollBarInfo)null, GestureModes.None, (UIElement)null );
+            return new GestureInfo( null, null, GestureModes.None, null );
         }
 
 		/// <summary>

@@ -477,8 +477,6 @@ namespace Infragistics.Win.Misc
             if (!this.ZoomProperties.AllowPanningWithGestures)
                 return base.GetGestureInfoHelper(clientPos);
                 
-            Win.Touch.GestureInfo gestureInfo = null;
-
 			UIElement containerElement = ControlUIElement;
 
 			UIElement targetUIElement = containerElement != null ? containerElement.ElementFromPoint(clientPos) : null;
@@ -506,9 +504,7 @@ namespace Infragistics.Win.Misc
 			ScrollBarInfo hScrollBarInfo = ultraPanelClientArea.IsHorizontalScrollbarVisible ? ultraPanelClientArea.GetHorizontalScrollbarInfo() : null;
 			if (hScrollBarInfo != null && !hScrollBarInfo.EnabledResolved) hScrollBarInfo = null;
 
-			gestureInfo = new Win.Touch.GestureInfo(hScrollBarInfo, vScrollBarInfo, gestureMode, containerAreaElement);
-
-			return gestureInfo;
+			return new Win.Touch.GestureInfo(hScrollBarInfo, vScrollBarInfo, gestureMode, containerAreaElement);
 		}
 		#endregion //GetGestureInfoHelper        
 
@@ -571,7 +567,7 @@ namespace Infragistics.Win.Misc
                 if (!this.IsZoomInMovement(zoomEventArgs))
                     distance *= -1;
 
-                zoomFactor += (float)distance / (float)this.ClientSize.Width;
+                zoomFactor += (float)distance / this.ClientSize.Width;
                 zoomFactor = Math.Max(zoomFactor, this.ZoomProperties.MinZoomFactor);
                 zoomFactor = Math.Min(zoomFactor, this.ZoomProperties.MaxZoomFactor);
 
@@ -593,8 +589,7 @@ namespace Infragistics.Win.Misc
         {
             this.ClientArea.Focus();
 
-            ZoomProperties zoomProps = this.ZoomProperties;
-            if (e.Button == MouseButtons.Left && zoomProps.MouseInteractionIsAllowed(false))
+            if (e.Button == MouseButtons.Left && this.ZoomProperties.MouseInteractionIsAllowed(false))
             {
                 this.lastMouseDownPoint = e.Location;
                 this.mousePanningInProcess = true;
