@@ -357,14 +357,14 @@ namespace Infragistics.Win.Misc
 		internal int AddHelper( UltraNavigationBarLocation location, bool notify )
 		{		
 			this.InsertHelper( this.Count, location, notify );
-			return this.Count - 1;
+			return this.List.IndexOf( location );
 		}
 
 		internal void InsertHelper( int index, UltraNavigationBarLocation location, bool notify )
 		{
 			if ( this.Contains( location ) )
 			{
-				this.Remove( location );
+				this.RemoveHelper( location, notify );
 				index = Math.Min( index, this.Count );
 			}
 
@@ -411,6 +411,7 @@ namespace Infragistics.Win.Misc
 		/// Add a UltraNavigationBarLocation to the end of the collection.
 		/// </summary>
 		/// <param name="location">UltraNavigationBarLocation to add. UltraNavigationBarLocations associated with another collection of UltraNavigationBarLocations are not valid.</param>
+		/// <returns>The index of the location, or -1 if the collection already holds the maximum number of items.</returns>
 		public int Add( UltraNavigationBarLocation location )
 		{
 			return this.AddHelper( location, true );

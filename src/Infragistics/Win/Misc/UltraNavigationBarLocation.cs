@@ -86,11 +86,11 @@ namespace Infragistics.Win.Misc
 		#region Methods
 
 		/// <summary>
-		/// Returns the path of the location in the given format.
+		/// Returns the path of the location in the given format; empty for the root and for a location removed from the bar.
 		/// </summary>
 		public string GetFullPath( FullPathFormat format )
 		{
-			if ( this.parent == null )
+			if ( this.parent == null || this.NavigationBar == null )
 				return string.Empty;
 
 			string parentPath = this.parent.GetFullPath( format );
