@@ -361,6 +361,12 @@ namespace Infragistics.Win.Misc
 					this.controlElement = null;
 				}
 
+				if ( null != this.appearanceHolder )
+				{
+					this.appearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+					this.appearanceHolder.Appearance = null;
+				}
+
 				if ( null != this.horizontalScrollProperties )
 				{
 					this.horizontalScrollProperties.SubObjectPropChanged -= this.SubObjectPropChangeHandler;

@@ -114,6 +114,11 @@ namespace Infragistics.Win.Misc
 			{
 				// set the client area size so re-calc the scrollable region
 				clientArea.InternalSetSize( rectInsideBorders.Size );
+
+				// dispose the elements of the custom scroll bars we no longer show
+				//
+				if ( cachedChildElementsCollection != null )
+					cachedChildElementsCollection.DisposeElements();
 			}
 			else
 			{
